@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Border : MonoBehaviour
+{
+	
+	public virtual  void OnCollisionEnter(Collision collision)
+	{
+		// A Player touching the border is put back at the origin.
+		if (collision.gameObject.tag == "Player") {
+			collision.transform.position = new Vector3(0, 0, 0);
+		}
+	}
+	
+	public virtual  void Main(){}
+}
