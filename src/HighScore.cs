@@ -59,6 +59,7 @@ public class HighScore : MonoBehaviour
 					}
 					yield return null;
 				}
+				yield break;
 			}
 		}
 		// For N players, ht1..htN are shown, the rest hidden, and players[0..N-1] are spawned at

@@ -7,9 +7,9 @@ public class follow : MonoBehaviour {
         Destroy(this.gameObject, 10);
         this.players = HighScore.Players;
         this.scorecontroller = (score)GameObject.FindWithTag("controller").gameObject.GetComponent("score");
-        // Integer Random.Range excludes its upper bound, so with players = 3 this picks Player1 or
-        // Player2.
-        this.target = GameObject.FindWithTag("Player" + Random.Range(1,  this.players).ToString()).transform;
+        // Integer Random.Range excludes its upper bound, so players + 1 lets it pick any of Player1 to
+        // PlayerN.
+        this.target = GameObject.FindWithTag("Player" + Random.Range(1,  this.players + 1).ToString()).transform;
 	}
 	
 	public void FixedUpdate () {

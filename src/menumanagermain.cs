@@ -43,6 +43,9 @@ public class menumanagermain : MonoBehaviour
 				Application.LoadLevel("singleplayer");
 			}
 		}
+		// The selected menu is told it is selected, the others that they are not.
+		for (int m = 0; m < Menus.Length; m++)
+			Menus[m].SendMessage("OnSelected", m == currentMenu);
 	}
 	
 	public virtual IEnumerator CanPress()
