@@ -64,8 +64,8 @@ public static class Program
 		var bullet = Engine.Prefab(Obj("bullet", "Bullet", 0, 0, null, new Rigidbody(), new Collider(), new Renderer()));
 		var blast = Engine.Prefab(Obj("blast", "bombparticles", 0, 0, null, new Collider(), new ParticleSystem()));
 		blast.transform.localScale = new Vector3(10, 10, 10);
-		var bomb = Engine.Prefab(Obj("bomb", "Untagged", 0, 0, null, new Rigidbody(), new Renderer(), new bombpower { particle = blast }));
-		var misile = Engine.Prefab(Obj("misile", "Bullet", 0, 0, null, new Rigidbody(), new Collider(), new Renderer(), new misilepower { particle = Effect() }));
+		var bomb = Engine.Prefab(Obj("bomb", "Untagged", 0, 0, null, new Rigidbody { isKinematic = true }, new Renderer(), new bombpower { particle = blast }));
+		var misile = Engine.Prefab(Obj("misile", "Bullet", 0, 0, null, new Rigidbody { isKinematic = true }, new Collider(), new Renderer(), new misilepower { particle = Effect() }));
 		var players = new GameObject[6];
 		for (int n = 1; n <= 6; n++) {
 			var player = new playercontroller { Playernumber = n, bullet = bullet, bomb = bomb, misile = misile, moveSpeed = 10, bulletSpeed = 20 };
