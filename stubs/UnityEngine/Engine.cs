@@ -32,7 +32,6 @@ namespace UnityEngine
 			levels = buildLevels.ToList();
 			frame = 0;
 			request = -1;
-			calls.Clear();
 			destroys.Clear();
 			Input.axes.Clear();
 			Input.pressed.Clear();
@@ -175,6 +174,7 @@ namespace UnityEngine
 				}
 			routines.RemoveAll(r => r.owner.destroyed);
 			calls.RemoveAll(c => c.owner.destroyed);
+			touching.RemoveWhere(p => p.Item1.destroyed || p.Item2.destroyed);
 		}
 
 		// Objects with a Collider touch where their boxes overlap and one has a Rigidbody.
