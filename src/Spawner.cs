@@ -25,6 +25,9 @@ public class Spawner : MonoBehaviour
 	{
 		// Uses <=, so each wave spawns spawnNumber + 1 enemies, cycling round the spawn points.
 		// spawnNumber 5 gives 6 enemies, then 11 on the next wave.
+		// Each wave counts its own enemies, so a wave that starts before the last one ends does not
+		// share or reset its count.
+		int i = 0;
 		while (i <= spawnNumber) {
 			Enemyp = (Rigidbody) Instantiate(Enemy, spawnlocation[sl].position, transform.rotation);
 			((Rigidbody) Enemyp).transform.parent = parent.transform;

@@ -9,6 +9,7 @@ public class health : MonoBehaviour
 	public GameObject enemys; 
 	private int i;
 	private int e;
+	private bool dying;
 	public AudioClip hurt;
 	public GameObject Text;
 	public int number;
@@ -49,7 +50,9 @@ public class health : MonoBehaviour
 	public virtual  void FixedUpdate()
 	{
 		((TextMesh)Text.GetComponent(typeof(TextMesh))).text = ac.ToString();
-		if (ac <= 0) {
+		// The death runs once, not again on every step while ac stays at 0.
+		if (ac <= 0 && !dying) {
+			dying = true;
 			StartCoroutine(playerdie());
 		}
 	}

@@ -4,11 +4,14 @@ using System.Collections;
 public class misilepower : MonoBehaviour {
 
     public void Start () {
-        target = GameObject.FindWithTag("enemy").transform;
+        Enemy();
 	}
 
     public void Enemy() {
-        target = GameObject.FindWithTag("enemy").transform;
+        // With no enemy in the scene there is nothing to aim at, and the target is kept.
+        GameObject enemy = GameObject.FindWithTag("enemy");
+        if (enemy != null)
+            target = enemy.transform;
     }
 
      public void Update () {
