@@ -10,7 +10,6 @@ public class Spawner : MonoBehaviour
 	public int spawnNumber;
 	public int timebetweenwave;
 	public float waitforspawn;
-	private int i;
 	private int sl;
 	private GameObject power;
 	public GameObject parent;
@@ -38,7 +37,6 @@ public class Spawner : MonoBehaviour
 			}
 			i++;
 		}
-		i = 0;
 		spawnNumber += 5;
 	}
 	
