@@ -13,8 +13,7 @@ public class MenuGame : MonoBehaviour
 	
 	public virtual  void Start()
 	{
-		var i = true;
-		if (color == i) {
+		if (color) {
 			// Keeps the starting colour so OnSelected(false) can restore it after the blue
 			// highlight. Only done when color is true.
 			newColor = transform.renderer.material.color;
@@ -23,8 +22,7 @@ public class MenuGame : MonoBehaviour
 	
 	public virtual  void OnSelected(bool on)
 	{
-		var v = true;
-		if (color == v) {
+		if (color) {
 			if (on) {
 				renderer.material.color = Color.blue;
 			} else {

@@ -29,7 +29,7 @@ public class Spawner : MonoBehaviour
 		int i = 0;
 		while (i <= spawnNumber) {
 			Enemyp = (Rigidbody) Instantiate(Enemy, spawnlocation[sl].position, transform.rotation);
-			((Rigidbody) Enemyp).transform.parent = parent.transform;
+			Enemyp.transform.parent = parent.transform;
 			yield return new WaitForSeconds(waitforspawn);
 			sl++;
 			if (sl == spawnlocation.Length) {

@@ -25,7 +25,6 @@ public class menumanagermain : MonoBehaviour
 	
 	public virtual  void FixedUpdate()
 	{
-		var i = true;
 		cam.target = Menus[currentMenu];
 		// Fire2 always returns to the first menu.
 		if (Input.GetButtonUp("Fire2")) {
@@ -39,7 +38,7 @@ public class menumanagermain : MonoBehaviour
 				currentMenu = 1;
 				StartCoroutine(CanPress());
 			}
-			if (currentMenu == 1 && canpress == i) {
+			if (currentMenu == 1 && canpress) {
 				Application.LoadLevel("singleplayer");
 			}
 		}
