@@ -146,7 +146,7 @@ public class HighScore : MonoBehaviour
 		}
 		// Releasing Fire3 in the arena returns to the menu. IAP.FixedUpdate also reacts to the
 		// Fire3 release.
-		if (Application.loadedLevel == 2 && (Input.GetButtonUp("Fire3"))) {
+		if (Application.loadedLevel == 2 && Input.GetButtonUp("Fire3")) {
 			Application.LoadLevel("menu");
 		}
 	}

@@ -38,7 +38,7 @@ public class playercontroller : MonoBehaviour
 		// Vertical1, FireHorizontal1 and so on for each player.
 		Vector3 v = new Vector3(Input.GetAxis("Horizontal" + Playernumber), Input.GetAxis("Vertical" + Playernumber), 0);
 		rigidbody.MovePosition(transform.position + (v * moveSpeed) * Time.deltaTime);
-		if ((Input.GetAxis("FireHorizontal" + Playernumber) != 0 || Input.GetAxis("FireVertical" + Playernumber) != 0)) {
+		if (Input.GetAxis("FireHorizontal" + Playernumber) != 0 || Input.GetAxis("FireVertical" + Playernumber) != 0) {
 			if (canShoot) {
 				audio.Stop();
 				audio.Play();
