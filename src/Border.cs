@@ -8,7 +8,7 @@ public class Border : MonoBehaviour
 	{
 		// A Player touching the border is put back at the origin.
 		if (collision.gameObject.tag == "Player") {
-			collision.transform.position = new Vector3(0, 0, 0);
+			collision.transform.position = Vector3.zero;
 		}
 	}
 	

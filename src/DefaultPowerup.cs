@@ -7,7 +7,7 @@ public class DefaultPowerup : MonoBehaviour {
         // Only an exact "Player" tag triggers pickup; the effect copy is removed 1 s later.
         if(collision.gameObject.tag=="Player")
         {
-            AudioSource.PlayClipAtPoint(this.sound, new Vector3(0, 0, 0));
+            AudioSource.PlayClipAtPoint(this.sound, Vector3.zero);
             power = (GameObject)Instantiate(particle, transform.position, transform.rotation);
             Destroy(power, 1);
             Destroy(this.gameObject);

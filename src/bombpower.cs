@@ -12,7 +12,7 @@ public class bombpower : MonoBehaviour {
      public void Explode()
      {
          target = GameObject.FindWithTag("Player").transform;
-         AudioSource.PlayClipAtPoint(this.sound, new Vector3(0, 0, 0));
+         AudioSource.PlayClipAtPoint(this.sound, Vector3.zero);
          power =(GameObject) Instantiate(this.particle, transform.position, transform.rotation);
          Destroy(power, 1);
          // Destroying the object also stops its running coroutines and repeating invokes.

@@ -26,7 +26,7 @@ public class follow : MonoBehaviour {
     {
         if(collision.gameObject.tag == "Bullet")
         {
-            AudioSource.PlayClipAtPoint(this.sound, new Vector3(0, 0, 0));
+            AudioSource.PlayClipAtPoint(this.sound, Vector3.zero);
             // The field now holds the spawned copy, so the 1 s Destroy below removes that copy.
             this.particle = (GameObject)Instantiate(this.particle, transform.position, transform.rotation);
             // Each kill adds exactly one point.
@@ -40,7 +40,7 @@ public class follow : MonoBehaviour {
     {
         if (other.gameObject.tag == "bombparticles")
         {
-            AudioSource.PlayClipAtPoint(this.sound,new Vector3(0,0,0));
+            AudioSource.PlayClipAtPoint(this.sound,Vector3.zero);
             this.particle = (GameObject)Instantiate(this.particle, transform.position, transform.rotation);
             scorecontroller.Sscore = scorecontroller.Sscore + 1;
             Destroy(particle, 1);

@@ -34,7 +34,7 @@ public class health : MonoBehaviour
 	public virtual  void damage()
 	{
 		if (ac > 0) {
-			AudioSource.PlayClipAtPoint(hurt, new Vector3(0, 0, 0));
+			AudioSource.PlayClipAtPoint(hurt, Vector3.zero);
 			ac--;
 		}
 	}

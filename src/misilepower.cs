@@ -34,7 +34,7 @@ public class misilepower : MonoBehaviour {
 
     public void explode()
     {
-        AudioSource.PlayClipAtPoint(this.sound, new Vector3(0, 0, 0));
+        AudioSource.PlayClipAtPoint(this.sound, Vector3.zero);
         power = (GameObject)Instantiate(this.particle, transform.position, transform.rotation);
         Destroy(power, 1);
         Destroy(this.gameObject);
