@@ -18,11 +18,11 @@ public class timer : MonoBehaviour
 	{
 		// The cast truncates, so 2.7 seconds left shows as 2. After the end the display stays at
 		// 0.
-		var i = (int) (endTime - Time.time);
-		if (i < 0) {
-			i = 0;
+		var secondsLeft = (int) (endTime - Time.time);
+		if (secondsLeft < 0) {
+			secondsLeft = 0;
 		}
-		textMesh.text = i.ToString();
+		textMesh.text = secondsLeft.ToString();
 	}
 	
 	public virtual  void Main(){}
