@@ -17,10 +17,10 @@ public class Spawner : MonoBehaviour
 	
 	public virtual  void Wave()
 	{
-		StartCoroutine(Wave1());
+		StartCoroutine(SpawnWave());
 	}
 	
-	public virtual IEnumerator Wave1()
+	public virtual IEnumerator SpawnWave()
 	{
 		// Uses <=, so each wave spawns spawnNumber + 1 enemies, cycling round the spawn points.
 		// spawnNumber 5 gives 6 enemies, then 11 on the next wave.
