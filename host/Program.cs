@@ -76,7 +76,7 @@ public static class Program
 			Engine.Prefab(players[n - 1]);
 		}
 		Obj("controller", "controller", 0, 0, null, new HighScore { players = players }, new score(), new IAP());
-		Obj("title", "Untagged", 0, 5, null, new Renderer(), new q());
+		Obj("title", "Untagged", 0, 5, null, new Renderer(), new changecolor());
 		Obj("piece", "Untagged", 0, 0, null, new Rigidbody { isKinematic = true }, new kinemetic { seconds = 1 });
 		Obj("intro", "Untagged", 0, 0, null, new nextscene { time = 3, scene = "menu" });
 	}

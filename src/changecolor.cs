@@ -1,13 +1,13 @@
 using UnityEngine;
 
 [System.Serializable]
-public class q : MonoBehaviour
+public class changecolor : MonoBehaviour
 {
 	public float time;
 	public Color newColor;
 	public int  startdelay;
 	
-	public q()
+	public changecolor()
 	{
 		time = 0.3f;
 	}
