@@ -1,4 +1,4 @@
-// One test a job of ../shared/SCOPE.md, driving the game through the start's levels and commands,
+// One test for each of the game's jobs, driving the game through the start's levels and commands,
 // then the rules that the jobs rest on.
 using System.IO;
 using System.Linq;
